@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using DradaVia.Utils;
+using KWCore.Utils;
 using UnityEngine;
 
 /// <summary>
@@ -39,8 +39,8 @@ public class CameraTransitionManager : MonoSingleton<CameraTransitionManager>
                 m_material.SetTexture("_TransitionTex", fadeTexture);
             }
 
-            // Leaves _FadeSolidColour as last set, unlike the other three. Nothing stops an
-            // earlier coroutine, so overlapping transitions both write _Cutoff.
+            m_material.SetInt("_FadeSolidColour", 0);
+            // Nothing stops an earlier coroutine, so overlapping transitions both write _Cutoff.
             StartCoroutine(LerpFloat(m_cutOffMin, m_cutOffMax, time, animationCurve, FadeValueChanged, value =>
             {
                 FadeFinished(value);

@@ -6,8 +6,6 @@ public class LevelCompleteScreen : UI.Screen
     private void Awake()
     {
         StartCoroutine(ResetGame());
-        // Raised as soon as the screen appears, before the level advances.
-        GameplayEvents.SendChangeBackgroundColour();
     }
 
     System.Collections.IEnumerator ResetGame()
@@ -16,6 +14,7 @@ public class LevelCompleteScreen : UI.Screen
         GameScreenManager.ReplaceScreen(GameScreenManager.ScreenID.GAMEPLAY_SCREEN, false);
         // The next level is selected before Reset runs.
         KWCore.Utils.MonoSingleton<GameManager>.Instance.MoveToNextLevel();
+        GameplayEvents.SendChangeBackgroundColour();
         KWCore.Utils.MonoSingleton<GameManager>.Instance.Reset();
     }
 }

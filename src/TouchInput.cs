@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 [RequireComponent(typeof(BoxCollider2D))]
-public class TouchInput : MonoBehaviour
+public class TouchInput : MonoBehaviour, IBeginDragHandler, IDragHandler
 {
 	Vector3 screenPoint;
 	Vector3 initialPosition;

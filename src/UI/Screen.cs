@@ -1,5 +1,6 @@
 using UnityEngine;
 using KWCore.Utils;
+using ScreenID = GameScreenManager.ScreenID;
 
 
 namespace UI

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace KWCore.UI
+{
+    public class UIAnimator : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace KWGameplay
+{
+    public class SimplePaletteScriptable : ScriptableObject
+    {
+    }
+}

@@ -178,12 +178,12 @@ public static class SceneFile
 {
     public static T Set<T>(this T target, string field, object value)
     {
-        var type = target.GetType();
-        while (type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public) == null)
+        FieldInfo info = null;
+        for (var type = target.GetType(); info == null; type = type.BaseType)
         {
-            type = type.BaseType;
+            info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
         }
-        type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+        info.SetValue(target, value);
         return target;
     }
 }

@@ -1,4 +1,4 @@
-// The engine's part: builds the scene as its scene file would, runs frames, turns typed commands into input and prints what shows.
+// The engine's part: builds the scene as its scene file would, runs frames, turns commands into input, prints what shows.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -109,7 +109,7 @@ public class Scene
         }
     }
 
-    // The pointer moves at most a unit a frame; the drag goes to the ball as the event system hands it on.
+    // A step of at most a unit a frame, handed to the ball as the event system would.
     void Drag(float x, float y)
     {
         var (from, dx, dy) = (Input.mousePosition, x - Input.mousePosition.x, y - Input.mousePosition.y);

@@ -32,14 +32,16 @@ public class TouchInput : MonoBehaviour, IBeginDragHandler, IDragHandler
 	public void OnBeginDrag(PointerEventData eventData)
 	{
 		startPos = eventData.position;
-		// Keeps the gap between object and pointer so the drag moves it without snapping.
-		offset.x = transform.position.x - Input.mousePosition.x;
-		offset.y = transform.position.y - Input.mousePosition.y;
+		// Keeps the gap on screen between player and pointer so the drag moves it without snapping.
+		screenPoint = Camera.main.WorldToScreenPoint(rb.transform.position);
+		offset.x = screenPoint.x - Input.mousePosition.x;
+		offset.y = screenPoint.y - Input.mousePosition.y;
 
 	}
 
 	public void OnDrag(PointerEventData eventData)
 	{
+		var target = Camera.main.ScreenToWorldPoint(new Vector3(offset.x + Input.mousePosition.x, offset.y + Input.mousePosition.y, screenPoint.z));
 		// A zero-length drag stays zero after Normalize and moves nothing.
 		var newDir = eventData.position - startPos;
 		newDir.Normalize();
@@ -50,14 +52,14 @@ public class TouchInput : MonoBehaviour, IBeginDragHandler, IDragHandler
 			// diagonal move on neither axis.
 			if (newDir.y > -0.5f && newDir.y < 0.5) //horizontal movement
 			{
-				rb.transform.position = new Vector3(offset.x + Input.mousePosition.x, rb.transform.position.y);
+				rb.transform.position = new Vector3(target.x, rb.transform.position.y, rb.transform.position.z);
 			}
 		}
 		if (newDir.y > 0 || newDir.y < 0)
 		{
 			if (newDir.x > -0.5f && newDir.x < 0.5f) //vertical movement
 			{
-				rb.transform.position = new Vector3(rb.transform.position.x, offset.y + Input.mousePosition.y);
+				rb.transform.position = new Vector3(rb.transform.position.x, target.y, rb.transform.position.z);
 			}
 		}
 	}

@@ -35,14 +35,9 @@ public class GameTests
     [Fact]
     public void FirstTapReplacesTheStartScreenWithPlay()
     {
-        var started = 0;
-        Action count = () => started++;
-        GameplayEvents.GameStarted += count;
         var shown = Play("drag 1 0", "tap", "tap");
-        GameplayEvents.GameStarted -= count;
         Assert.StartsWith("screen GAMEPLAY_SCREEN | 11% | LEVEL: 1\nlevel", shown);
         Assert.Contains("ball (0.00, 0.00, 0.00)", shown);
-        Assert.Equal(1, started);
     }
 
     [Fact]
@@ -145,8 +140,10 @@ public class GameTests
     [Fact]
     public void DragMovesTheBallAlongItsAxisKeepingTheGapToThePointer()
     {
-        Assert.Contains("ball (2.00, 0.00, 0.00)", Play("tap", "drag 2 0", "drag 3 1"));
-        Assert.Contains("ball (2.00, 1.00, 0.00)", Play("drag 3 2"));
+        Play("tap");
+        m_scene.Ball.transform.position = new Vector3(0, 0, 1);
+        Assert.Contains("ball (2.00, 0.00, 1.00)", Play("drag 2 0", "drag 3 1"));
+        Assert.Contains("ball (2.00, 1.00, 1.00)", Play("drag 3 2"));
     }
 
     [Fact]

@@ -62,6 +62,9 @@ public class Camera : Behaviour
 {
     public Color backgroundColor;
     public Matrix4x4 cameraToWorldMatrix => new(transform.position);
+    public static Camera main => FindObjectOfType<Camera>();
+    public Vector3 WorldToScreenPoint(Vector3 position) => position;
+    public Vector3 ScreenToWorldPoint(Vector3 position) => position;
 }
 
 public class ParticleSystem : Component

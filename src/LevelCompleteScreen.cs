@@ -13,8 +13,8 @@ public class LevelCompleteScreen : UI.Screen
         yield return new WaitForSeconds(3f);
         GameScreenManager.ReplaceScreen(GameScreenManager.ScreenID.GAMEPLAY_SCREEN, false);
         // The next level is selected before Reset runs.
-        KWCore.Utils.MonoSingleton<GameManager>.Instance.MoveToNextLevel();
+        GameManager.Instance.MoveToNextLevel();
         GameplayEvents.SendChangeBackgroundColour();
-        KWCore.Utils.MonoSingleton<GameManager>.Instance.Reset();
+        GameManager.Instance.Reset();
     }
 }

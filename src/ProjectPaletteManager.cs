@@ -33,7 +33,7 @@ public class ProjectPaletteManager : SimplePaletteManager
     /// The cast throws if the level's palette asset is not a ProjectPalette. NONE and any unlisted
     /// Location fall through and return red.
     /// </summary>
-    public UnityEngine.Color GetColourForlocation(Location loc)
+    public UnityEngine.Color GetColourForLocation(Location loc)
     {
         var currLevel = KWGameplay.GameProgressManager.Level;
 

@@ -63,7 +63,7 @@ public class Recolour : MonoBehaviour
 
     void Colour()
     {
-        var col = ProjectPaletteManager.Instance.GetColourForlocation(m_location);
+        var col = ProjectPaletteManager.Instance.GetColourForLocation(m_location);
 
         foreach (var sprite in m_sprites)
         {

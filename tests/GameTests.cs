@@ -119,7 +119,7 @@ public class GameTests
         var colour = m_scene.Palettes[0].levelColour;
         Assert.Equal(new[] { colour, colour, colour, colour, colour }, new[] { sprite.color, image.color, text.color, material.GetColor("_Tint"), material.color });
         Assert.Same(m_scene.Palettes[0].playerParticleGradient, particles.main.startColor);
-        Assert.Equal(Color.red, ProjectPaletteManager.Instance.GetColourForlocation(ProjectPaletteManager.Location.NONE));
+        Assert.Equal(Color.red, ProjectPaletteManager.Instance.GetColourForLocation(ProjectPaletteManager.Location.NONE));
     }
 
     [Fact]

@@ -45,15 +45,15 @@ public class Recolour : MonoBehaviour
     {
         Colour();
         // Removed in OnDestroy so the static event keeps no destroyed instance.
-        GameplayEvents.ChangeBackgroundColour += GameplayEvents_RestartedGame;
+        GameplayEvents.ChangeBackgroundColour += GameplayEvents_ChangeBackgroundColour;
     }
 
     void OnDestroy()
     {
-        GameplayEvents.ChangeBackgroundColour -= GameplayEvents_RestartedGame;
+        GameplayEvents.ChangeBackgroundColour -= GameplayEvents_ChangeBackgroundColour;
     }
 
-    private void GameplayEvents_RestartedGame()
+    private void GameplayEvents_ChangeBackgroundColour()
     {
         if (m_bg)
         {

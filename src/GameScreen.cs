@@ -71,9 +71,9 @@ public class GameScreen : UI.Screen
 
     void GameplayEvents_GotPowerPill()
     {
-        bool m_PowerPillSeen = PlayerPrefsExtension.GetBool(SEEN_POWERPILL_TUTORIAL, false);
+        bool powerPillSeen = PlayerPrefsExtension.GetBool(SEEN_POWERPILL_TUTORIAL, false);
 
-        if (!m_PowerPillSeen)
+        if (!powerPillSeen)
         {
             // Stored before the coroutine starts, so later pills in the same run do not restart
             // it.

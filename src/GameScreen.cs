@@ -59,7 +59,7 @@ public class GameScreen : UI.Screen
         var roundedPercent = (Mathf.Round(percent * 100.0f) / 100.0f) * 100.0f;
         m_percent.text = roundedPercent.ToString() + "%";
         // Level is zero-based, so level 0 displays as "LEVEL: 1".
-        m_levelText.text = "LEVEL: " + ((GameProgressManager.Level) + 1).ToString();
+        m_levelText.text = "LEVEL: " + (GameProgressManager.Level + 1).ToString();
     }
 
     private void GameplayEvents_BallHasBeenMoved()

@@ -18,7 +18,7 @@ public class StartScreen : UI.Screen
     private void Awake()
     {
         // Set once, in Awake, from the zero-based level plus one.
-        m_levelText.text = "LEVEL: " + ((GameProgressManager.Level) + 1).ToString();
+        m_levelText.text = "LEVEL: " + (GameProgressManager.Level + 1).ToString();
     }
 
     private bool m_starting;

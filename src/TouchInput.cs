@@ -45,7 +45,7 @@ public class TouchInput : MonoBehaviour, IBeginDragHandler, IDragHandler
 		// A zero-length drag stays zero after Normalize and moves nothing.
 		var newDir = eventData.position - startPos;
 		newDir.Normalize();
-		Debug.Log((newDir));
+		Debug.Log(newDir);
 		if (newDir.x > 0 || newDir.x < 0)
 		{
 			// A unit vector with |y| < 0.5 lies within 30 degrees of horizontal. Drags near the
